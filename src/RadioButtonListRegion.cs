@@ -84,6 +84,7 @@ namespace RadioButtonListRegion
     public FractionsType NumFractions { get; set; }
 
     private System.Timers.Timer MouseWheelRestore = new System.Timers.Timer(500);
+    private System.Timers.Timer dblclick = new System.Timers.Timer(SystemInformation.DoubleClickTime) { AutoReset = false };
     private GroupBox gb = new GroupBox();
     private TableLayoutPanel tlp = new TableLayoutPanel();
 
