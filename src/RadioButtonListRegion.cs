@@ -543,6 +543,9 @@ namespace RadioButtonListRegion
         //undo changes
         SelectedItemName = form.RegionBackup.SelectedItemName;
         SelectedIndex = form.RegionBackup.SelectedIndex;
+        InputColumn = form.RegionBackup.InputColumn;
+        Output = form.RegionBackup.Output;
+        OutputColumn = form.RegionBackup.OutputColumn;
         Layout = form.RegionBackup.Layout;
         DefaultSplit = form.RegionBackup.DefaultSplit;
         SplitEvery = form.RegionBackup.SplitEvery;
