@@ -432,7 +432,7 @@ namespace RadioButtonListRegion
             ListValues.Add( new Term[] { new Term("#", TermType.Symbol, 0) } );
           }
         }
-        else if (NumOptimization == OptimizationType.Symbolic)
+        else if (NumOptimization != OptimizationType.Symbolic)
         {
           try
           {
