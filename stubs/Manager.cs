@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using SMath.Controls;
 using SMath.Drawing;
 using SMath.Math;
@@ -49,7 +50,7 @@ namespace SMath.Manager
 
         public static string DecodeText(string text)
         {
-            return text.Replace("\\\"", "\"").Replace("\\\\", "\\");
+            return Regex.Replace(text, @"\\(.)", "$1");
         }
 
         static int Precedence(Entry e)

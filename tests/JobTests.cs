@@ -118,6 +118,10 @@ namespace Tests
             Assert.Equal("x = 2", window.Values);
 
             Assert.NotNull(Sheet.Dialog(() => window.AreaMouseDown(Sheet.Entry(2), MouseButtons.Left), f => { }, DialogResult.Cancel));
+
+            window.AreaMouseDown(Sheet.Entry(2), MouseButtons.Left);
+            Thread.Sleep(SystemInformation.DoubleClickTime + 300);
+            Assert.Null(Sheet.Dialog(() => window.AreaMouseDown(Sheet.Entry(2), MouseButtons.Left), f => { }, DialogResult.Cancel));
         }
 
         [Fact]
