@@ -94,7 +94,6 @@ namespace ExampleHost
         {
             ToolStripMenuItem item = new ToolStripMenuItem(button.Text);
             if (button.Icon != null) item.Image = button.Icon.Unwrap<Bitmap>();
-            if (button.Behavior == MenuButtonBehavior.Rightmost) item.Alignment = ToolStripItemAlignment.Right;
             item.DropDownItems.AddRange(button.Children.Select(b => ToMenuItem(b, current)).ToArray());
             if (button.Action != null)
                 item.Click += delegate

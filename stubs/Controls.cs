@@ -55,7 +55,7 @@ namespace SMath.Controls
         public History() { Steps = new List<string>(); }
 
         public List<string> Steps { get; private set; }
-        public int OpenTransactions { get; private set; }
+        internal int OpenTransactions { get; private set; }
 
         internal void AddStep(string name)
         {
