@@ -119,22 +119,22 @@ namespace SMath.Manager
 
             void Sum()
             {
-                Product();
-                for (char c = Peek(); c == '+' || c == '-'; c = Peek())
-                {
-                    i++;
-                    Product();
-                    output.Add(new Term(c.ToString(), TermType.Operator, 2));
-                }
+                Binary(Product, "+-");
             }
 
             void Product()
             {
-                Unary();
-                for (char c = Peek(); c == '*' || c == '/'; c = Peek())
+                Binary(Unary, "*/");
+            }
+
+            /// <summary>Left-associative operands joined by any of the operators.</summary>
+            void Binary(Action operand, string operators)
+            {
+                operand();
+                for (char c = Peek(); c != '\0' && operators.IndexOf(c) >= 0; c = Peek())
                 {
                     i++;
-                    Unary();
+                    operand();
                     output.Add(new Term(c.ToString(), TermType.Operator, 2));
                 }
             }
