@@ -100,6 +100,7 @@ namespace RadioButtonListRegion
             // A new list is built, but the Term arrays inside it are the same objects as in the
             // source region.
             this.ListValues       = new List<Term[]>(region.ListValues.ToArray());
+            this.AvailableItems   = new List<string>(region.AvailableItems.ToArray());
             // Parsing the value's string form gives back the same value, so these lines copy the
             // numbers and the layout as they are.
             this.SelectedIndex    = int.Parse(region.SelectedIndex.ToString());

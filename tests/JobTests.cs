@@ -219,12 +219,19 @@ namespace Tests
             RRegion region = Sheet.Insert(window, "x", "M");
             region.SelectedIndex = 2;
             region.Layout = Orientation.Horizontal;
+            GlobalProfile.IsAutoReCalc = false;
 
             Sheet.Menu(window, "Region", "Duplicate region").PerformClick();
 
             RRegion copy = (RRegion)window.Regions[1];
             Assert.Equal(Sheet.Entries(region), Sheet.Entries(copy));
             Assert.Equal(new object[] { "M", 2, Orientation.Horizontal }, new object[] { copy.SelectedItemName, copy.SelectedIndex, copy.Layout });
+            // Its settings open before any evaluation and offer the original's sources.
+            MenuButton settings = Assert.Single(new RadioButtonListRegion.Implementer().GetContextMenuItems(new MenuContext()));
+            object[] offered = null;
+            Sheet.Dialog(() => settings.Action(new MenuButtonArgs(null, copy)),
+                form => offered = Sheet.Control<ComboBox>(form, "comboBox101").Items.Cast<object>().ToArray(), DialogResult.Cancel);
+            Assert.Equal(new object[] { "M" }, offered);
             copy.SelectedIndex = 3;
             window.Evaluate();
             Assert.Equal("x = 2    x = 3", window.Values);
