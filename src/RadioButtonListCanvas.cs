@@ -110,6 +110,7 @@ namespace RadioButtonListRegion
             // Cloning keeps the copy from sharing array storage with the source region.
             this.ColsWidth        = (int[])region.ColsWidth.Clone();
             this.RowsHeight       = (int[])region.RowsHeight.Clone();
+            this.ItemsSize        = (Size[])region.ItemsSize.Clone();
             this.MouseOverIndex   = 0;
             this.TextFont         = region.TextFont;
             this.ControlSize      = new Size(region.ControlSize.Width, region.ControlSize.Height);

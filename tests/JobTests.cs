@@ -219,6 +219,7 @@ namespace Tests
             RRegion region = Sheet.Insert(window, "x", "M");
             region.SelectedIndex = 2;
             region.Layout = Orientation.Horizontal;
+            window.Evaluate();
             GlobalProfile.IsAutoReCalc = false;
 
             Sheet.Menu(window, "Region", "Duplicate region").PerformClick();
@@ -226,7 +227,11 @@ namespace Tests
             RRegion copy = (RRegion)window.Regions[1];
             Assert.Equal(Sheet.Entries(region), Sheet.Entries(copy));
             Assert.Equal(new object[] { "M", 2, Orientation.Horizontal }, new object[] { copy.SelectedItemName, copy.SelectedIndex, copy.Layout });
-            // Its settings open before any evaluation and offer the original's sources.
+            // The window paints the copy before any evaluation.
+            Panel area = window.Controls.OfType<Panel>().Single();
+            using (Bitmap bitmap = new Bitmap(area.Width, area.Height))
+                area.DrawToBitmap(bitmap, new Rectangle(Point.Empty, bitmap.Size));
+            // Its settings open before any evaluation too, and offer the original's sources.
             MenuButton settings = Assert.Single(new RadioButtonListRegion.Implementer().GetContextMenuItems(new MenuContext()));
             object[] offered = null;
             Sheet.Dialog(() => settings.Action(new MenuButtonArgs(null, copy)),
