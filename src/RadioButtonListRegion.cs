@@ -83,7 +83,7 @@ namespace RadioButtonListRegion
 
     public FractionsType NumFractions { get; set; }
 
-    private System.Timers.Timer MouseWheelRestore = new System.Timers.Timer(500);
+    private System.Windows.Forms.Timer MouseWheelRestore = new System.Windows.Forms.Timer { Interval = 500 };
     private System.Timers.Timer dblclick = new System.Timers.Timer(SystemInformation.DoubleClickTime) { AutoReset = false };
     private GroupBox gb = new GroupBox();
     private TableLayoutPanel tlp = new TableLayoutPanel();
@@ -105,7 +105,7 @@ namespace RadioButtonListRegion
       NumSignificantFigures = 0;
       NumTrailingZeros = false;
 
-      MouseWheelRestore.Elapsed += new ElapsedEventHandler(UpdateOnMouseWheelStop);
+      MouseWheelRestore.Tick += new EventHandler(UpdateOnMouseWheelStop);
     }
 
     public RadioButtonListRegion(RadioButtonListRegion region)
@@ -122,7 +122,7 @@ namespace RadioButtonListRegion
       NumSignificantFigures = region.NumSignificantFigures;
       NumTrailingZeros = region.NumTrailingZeros;
 
-      MouseWheelRestore.Elapsed += new ElapsedEventHandler(UpdateOnMouseWheelStop);
+      MouseWheelRestore.Tick += new EventHandler(UpdateOnMouseWheelStop);
     }
 
     public override RegionBase Clone()
@@ -640,10 +640,10 @@ namespace RadioButtonListRegion
     #region timeout to stop autoeval on scroll
 
     /// <summary>
-    /// Runs on a timer thread once scrolling pauses; the evaluation request is wrapped in a history
+    /// Runs on the UI thread once scrolling pauses; the evaluation request is wrapped in a history
     /// transaction.
     /// </summary>
-    public void UpdateOnMouseWheelStop(object sender, ElapsedEventArgs e)
+    public void UpdateOnMouseWheelStop(object sender, EventArgs e)
     {
       MouseWheelRestore.Stop();
 

@@ -129,16 +129,17 @@ namespace Tests
         {
             HostWindow window = Sheet.Window(Sheet.Colors);
             RRegion region = Sheet.Insert(window, "x", "M");
-            int evaluations = 0;
-            window.Worksheet.EvaluationRequested += delegate { evaluations++; };
+            int evaluations = 0, thread = 0;
+            window.Worksheet.EvaluationRequested += delegate { evaluations++; thread = Thread.CurrentThread.ManagedThreadId; };
 
             Assert.True(window.AreaMouseWheel(Sheet.Entry(1), -120));
             Assert.True(window.AreaMouseWheel(Sheet.Entry(1), -120));
             Assert.Equal(3, region.SelectedIndex);
             Assert.Equal("x = 1", window.Values);
 
-            Thread.Sleep(1200);
+            for (DateTime end = DateTime.Now.AddMilliseconds(1200); DateTime.Now < end; Thread.Sleep(10)) Application.DoEvents();
             Assert.Equal(1, evaluations);
+            Assert.Equal(Thread.CurrentThread.ManagedThreadId, thread);
             Assert.Equal("x = 3", window.Values);
         }
 
