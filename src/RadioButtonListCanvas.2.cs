@@ -79,6 +79,7 @@ namespace RadioButtonListRegion
 			// The list is new, but its Term arrays are shared with the source region, whereas
 			// ColsWidth and RowsHeight are copied.
 			ListValues = new List<Term[]>(region.ListValues.ToArray());
+			AvailableItems = new List<string>(region.AvailableItems.ToArray());
 			SelectedIndex = int.Parse(region.SelectedIndex.ToString());
 			
 			Layout = (Orientation)Enum.Parse( typeof(Orientation), region.Layout.ToString() );
@@ -87,6 +88,7 @@ namespace RadioButtonListRegion
 			
 			ColsWidth = (int[])region.ColsWidth.Clone();
 			RowsHeight = (int[])region.RowsHeight.Clone();
+			ItemsSize = (Size[])region.ItemsSize.Clone();
 			
 			MouseOverIndex = 0;
 			
