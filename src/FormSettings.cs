@@ -108,14 +108,17 @@ namespace RadioButtonListRegion
 
         void Button201Click(object sender, EventArgs e)
         {
-            FontDialog fd = new FontDialog();
-            fd.FontMustExist = true;
-            // On Cancel the region keeps its current font.
-            fd.Font = new Font(RegionPreview.TextFont.Name, RegionPreview.TextFont.Size, RegionPreview.TextFont.Style);
-            if (fd.ShowDialog() == DialogResult.OK)
+            using (FontDialog fd = new FontDialog())
+            using (Font font = new Font(RegionPreview.TextFont.Name, RegionPreview.TextFont.Size, RegionPreview.TextFont.Style))
             {
-                RegionPreview.TextFont = new FontInfo(fd.Font.Name, fd.Font.Size, fd.Font.Style);
-                RegionPreview.UpdateSize();
+                fd.FontMustExist = true;
+                // On Cancel the region keeps its current font.
+                fd.Font = font;
+                if (fd.ShowDialog() == DialogResult.OK)
+                {
+                    RegionPreview.TextFont = new FontInfo(fd.Font.Name, fd.Font.Size, fd.Font.Style);
+                    RegionPreview.UpdateSize();
+                }
             }
         }
 

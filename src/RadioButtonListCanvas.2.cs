@@ -318,7 +318,8 @@ namespace RadioButtonListRegion
 		
 		public void CalculateCellsSizes()
 		{
-			using(Graphics g = Graphics.FromImage(new Bitmap(1,1)))
+			using(Bitmap bitmap = new Bitmap(1,1))
+			using(Graphics g = Graphics.FromImage(bitmap))
 			{
 				int cols;
 				int rows;
@@ -375,7 +376,8 @@ namespace RadioButtonListRegion
 						stringValue = ListValues[i][0].Text.Substring(1, ListValues[i][0].Text.Length-2);
 						
 						// The measured width includes one character beyond the text.
-						size = g.MeasureString(stringValue + "_", new Font(TextFont.Name, TextFont.Size, TextFont.Style, GraphicsUnit.Point)).ToSize();
+						using(Font font = new Font(TextFont.Name, TextFont.Size, TextFont.Style, GraphicsUnit.Point))
+							size = g.MeasureString(stringValue + "_", font).ToSize();
 						
 						// ItemsSize keeps the measured size before the 30-pixel floor, so OnPaint
 						// can centre the text vertically in its row.
@@ -405,6 +407,7 @@ namespace RadioButtonListRegion
 						// giving 28.
 						int itemHeight = Math.Max( (2 * (Math.Max(mr.Middle, (mr.Size.Height-mr.Middle)))), 30) - 2;
 						size = new Size(mr.Size.Width-6, itemHeight);
+						mr.Dispose();
 					}
 					
 					if(size.Width>ColsWidth[col])

@@ -357,7 +357,8 @@ namespace RadioButtonListRegion
         public void CalculateCellsSizes()
         {
             // The 1x1 bitmap only supplies a Graphics for MeasureString.
-            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(new Bitmap(1, 1)))
+            using (Bitmap bitmap = new Bitmap(1, 1))
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
             {
                 int rows, cols;
                 // SplitEvery fixes one dimension and the other is rounded up, so 5 items with
@@ -412,7 +413,8 @@ namespace RadioButtonListRegion
                         // An underscore is appended so the measured width includes one extra
                         // character; the cell is at least 30 pixels tall, while ItemsSize keeps
                         // the unpadded size used for centering.
-                        divSize = g.MeasureString(TermsConverter.DecodeText(txt) + "_", new Font(TextFont.Name, TextFont.Size, TextFont.Style, System.Drawing.GraphicsUnit.Point)).ToSize();
+                        using (Font font = new Font(TextFont.Name, TextFont.Size, TextFont.Style, System.Drawing.GraphicsUnit.Point))
+                            divSize = g.MeasureString(TermsConverter.DecodeText(txt) + "_", font).ToSize();
                         ItemsSize[i] = divSize;
                         divSize = new Size(divSize.Width, System.Math.Max(divSize.Height, 30));
                     }
@@ -440,6 +442,7 @@ namespace RadioButtonListRegion
                         // line; Height 40 with MiddleLine 12 gives 2 * 28 = 56.
                         int hf = System.Math.Max(2 * (int)System.Math.Max(mRegion.MiddleLine, mRegion.Size.Height - mRegion.MiddleLine), 30);
                         divSize = new Size(mRegion.Size.Width, hf);
+                        mRegion.Dispose();
                     }
 
                     if(divSize.Width > ColsWidth[c]) ColsWidth[c]  = divSize.Width;
