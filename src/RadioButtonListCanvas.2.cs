@@ -66,25 +66,18 @@ namespace RadioButtonListRegion
 			Size = ControlSize;
 		}
 		
-		public RadioButtonListCanvas(RadioButtonListCanvas region) : base((RegionEvaluable)region)
+		public RadioButtonListCanvas(RadioButtonListCanvas region) : base(region)
 		{
-			MainBgColor = Color.Transparent;
-			ButtonBgColor = Color.White;
-			ButtonBorderColor = Color.FromArgb(255, 30, 30, 30);
-			ButtonSelectedColor = Color.Black;
-			ButtonOverColor = Color.FromArgb(255, 120, 120, 120);
-			ButtonDownColor = Color.FromArgb(255, 60, 60, 60);
-			
 			SelectedItemName = region.SelectedItemName;
 			// The list is new, but its Term arrays are shared with the source region, whereas
 			// ColsWidth and RowsHeight are copied.
-			ListValues = new List<Term[]>(region.ListValues.ToArray());
-			AvailableItems = new List<string>(region.AvailableItems.ToArray());
-			SelectedIndex = int.Parse(region.SelectedIndex.ToString());
+			ListValues = new List<Term[]>(region.ListValues);
+			AvailableItems = new List<string>(region.AvailableItems);
+			SelectedIndex = region.SelectedIndex;
 			
-			Layout = (Orientation)Enum.Parse( typeof(Orientation), region.Layout.ToString() );
-			DefaultSplit = int.Parse(region.DefaultSplit.ToString());
-			SplitEvery = int.Parse(region.SplitEvery.ToString());
+			Layout = region.Layout;
+			DefaultSplit = region.DefaultSplit;
+			SplitEvery = region.SplitEvery;
 			
 			ColsWidth = (int[])region.ColsWidth.Clone();
 			RowsHeight = (int[])region.RowsHeight.Clone();
@@ -94,8 +87,8 @@ namespace RadioButtonListRegion
 			
 			TextFont = region.TextFont;
 			
-			ControlSize = new Size( region.ControlSize.Width, region.ControlSize.Height );
-			Size = new Size(ControlSize.Width, ControlSize.Height);
+			ControlSize = region.ControlSize;
+			Size = ControlSize;
 		}
 
 		public override RegionBase Clone()
@@ -372,8 +365,7 @@ namespace RadioButtonListRegion
 					
 					if( ListValues[i].Length==1 && ListValues[i][0].Text.StartsWith("\"") )
 					{
-						string stringValue = string.Empty;
-						stringValue = ListValues[i][0].Text.Substring(1, ListValues[i][0].Text.Length-2);
+						string stringValue = ListValues[i][0].Text.Substring(1, ListValues[i][0].Text.Length-2);
 						
 						// The measured width includes one character beyond the text.
 						using(Font font = new Font(TextFont.Name, TextFont.Size, TextFont.Style, GraphicsUnit.Point))

@@ -99,23 +99,21 @@ namespace RadioButtonListRegion
             this.SelectedItemName = region.SelectedItemName;
             // A new list is built, but the Term arrays inside it are the same objects as in the
             // source region.
-            this.ListValues       = new List<Term[]>(region.ListValues.ToArray());
-            this.AvailableItems   = new List<string>(region.AvailableItems.ToArray());
-            // Parsing the value's string form gives back the same value, so these lines copy the
-            // numbers and the layout as they are.
-            this.SelectedIndex    = int.Parse(region.SelectedIndex.ToString());
-            this.Layout           = (Orientation)System.Enum.Parse(typeof(Orientation), region.Layout.ToString());
-            this.DefaultSplit     = int.Parse(region.DefaultSplit.ToString());
-            this.SplitEvery       = int.Parse(region.SplitEvery.ToString());
+            this.ListValues       = new List<Term[]>(region.ListValues);
+            this.AvailableItems   = new List<string>(region.AvailableItems);
+            this.SelectedIndex    = region.SelectedIndex;
+            this.Layout           = region.Layout;
+            this.DefaultSplit     = region.DefaultSplit;
+            this.SplitEvery       = region.SplitEvery;
             // Cloning keeps the copy from sharing array storage with the source region.
             this.ColsWidth        = (int[])region.ColsWidth.Clone();
             this.RowsHeight       = (int[])region.RowsHeight.Clone();
             this.ItemsSize        = (Size[])region.ItemsSize.Clone();
             this.MouseOverIndex   = 0;
             this.TextFont         = region.TextFont;
-            this.ControlSize      = new Size(region.ControlSize.Width, region.ControlSize.Height);
+            this.ControlSize      = region.ControlSize;
 
-            this.Size = new Size(this.ControlSize.Width, this.ControlSize.Height);
+            this.Size = this.ControlSize;
         }
         #endregion
 
@@ -212,9 +210,9 @@ namespace RadioButtonListRegion
                 float cy = posY + (rh - 18)/2;
 
                 // Desenha o radio button
-                RectangleF rectangle1 = new RectangleF(posX, cy + 2, 14, 14);
-                e.Graphics.FillEllipse(cbgOne, rectangle1.X, rectangle1.Y, rectangle1.Width, rectangle1.Height);
-                e.Graphics.DrawEllipse(cPen, rectangle1.X, rectangle1.Y, rectangle1.Width, rectangle1.Height);
+                RectangleF circle = new RectangleF(posX, cy + 2, 14, 14);
+                e.Graphics.FillEllipse(cbgOne, circle.X, circle.Y, circle.Width, circle.Height);
+                e.Graphics.DrawEllipse(cPen, circle.X, circle.Y, circle.Width, circle.Height);
 
                 if((k + 1) == this.SelectedIndex)
                 {
@@ -366,12 +364,12 @@ namespace RadioButtonListRegion
                 if(this.Layout == Orientation.Horizontal)
                 {
                     cols = this.SplitEvery;
-                    rows = (int)System.Math.Ceiling((double)ListValues.Count / (double)this.SplitEvery);
+                    rows = (int)System.Math.Ceiling(ListValues.Count / (double)this.SplitEvery);
                 }
                 else
                 {
                     rows = this.SplitEvery;
-                    cols = (int)System.Math.Ceiling((double)ListValues.Count / (double)this.SplitEvery);
+                    cols = (int)System.Math.Ceiling(ListValues.Count / (double)this.SplitEvery);
                 }
 
                 RowsHeight = new int[rows];
@@ -405,7 +403,7 @@ namespace RadioButtonListRegion
                         r = i % this.SplitEvery;
                     }
 
-                    Size divSize;
+                    Size cellSize;
                     // Se for texto simples, usa o MeasureString, senao cria uma REgion..
                     if(ListValues[i].Length == 1 && ListValues[i][0].Text.StartsWith("\""))
                     {
@@ -414,9 +412,9 @@ namespace RadioButtonListRegion
                         // character; the cell is at least 30 pixels tall, while ItemsSize keeps
                         // the unpadded size used for centering.
                         using (Font font = new Font(TextFont.Name, TextFont.Size, TextFont.Style, System.Drawing.GraphicsUnit.Point))
-                            divSize = g.MeasureString(TermsConverter.DecodeText(txt) + "_", font).ToSize();
-                        ItemsSize[i] = divSize;
-                        divSize = new Size(divSize.Width, System.Math.Max(divSize.Height, 30));
+                            cellSize = g.MeasureString(TermsConverter.DecodeText(txt) + "_", font).ToSize();
+                        ItemsSize[i] = cellSize;
+                        cellSize = new Size(cellSize.Width, System.Math.Max(cellSize.Height, 30));
                     }
                     else
                     {
@@ -440,13 +438,13 @@ namespace RadioButtonListRegion
                         // Row height is twice the larger distance from MiddleLine to the top or
                         // bottom, at least 30, so the expression can be centered on its middle
                         // line; Height 40 with MiddleLine 12 gives 2 * 28 = 56.
-                        int hf = System.Math.Max(2 * (int)System.Math.Max(mRegion.MiddleLine, mRegion.Size.Height - mRegion.MiddleLine), 30);
-                        divSize = new Size(mRegion.Size.Width, hf);
+                        int cellHeight = System.Math.Max(2 * (int)System.Math.Max(mRegion.MiddleLine, mRegion.Size.Height - mRegion.MiddleLine), 30);
+                        cellSize = new Size(mRegion.Size.Width, cellHeight);
                         mRegion.Dispose();
                     }
 
-                    if(divSize.Width > ColsWidth[c]) ColsWidth[c]  = divSize.Width;
-                    if(divSize.Height > RowsHeight[r]) RowsHeight[r] = divSize.Height;
+                    if(cellSize.Width > ColsWidth[c]) ColsWidth[c]  = cellSize.Width;
+                    if(cellSize.Height > RowsHeight[r]) RowsHeight[r] = cellSize.Height;
 
                 }
 
