@@ -160,15 +160,15 @@ namespace RadioButtonListRegion
           {
             // Defines the variable as el(matrix, selected row, OutputColumn); an out-of-range
             // column throws and is reported as a missing column.
-            Term[] elTemp = Computation.SymbolicCalculation(
-              new List<Term>() {
+            Term[] element = Computation.SymbolicCalculation(
+              new Term[] {
               new Term(SelectedItemName, TermType.Symbol, 0),
               new Term(SelectedIndex.ToString(), TermType.Symbol, 0),
               new Term(OutputColumn.ToString(), TermType.Symbol, 0),
               new Term(Functions.El, TermType.Function, 3)
-            }.ToArray(), ref store);
+            }, ref store);
 
-            store.AddDefinition(Terms[0].Text, elTemp, new Term[0]);
+            store.AddDefinition(Terms[0].Text, element, new Term[0]);
           }
           catch
           {
@@ -178,14 +178,14 @@ namespace RadioButtonListRegion
         else if (Output == OutputChoiches.Row)
         {
           // Defines the variable as the whole selected row of the matrix.
-          Term[] rowTemp = Computation.SymbolicCalculation(
-            new List<Term>() {
+          Term[] row = Computation.SymbolicCalculation(
+            new Term[] {
               new Term(SelectedItemName, TermType.Symbol, 0),
               new Term(SelectedIndex.ToString(), TermType.Symbol, 0),
               new Term(Functions.Row, TermType.Function, 2)
-            }.ToArray(), ref store);
+            }, ref store);
 
-          store.AddDefinition(Terms[0].Text, rowTemp, new Term[0]);
+          store.AddDefinition(Terms[0].Text, row, new Term[0]);
         }
         else
         {
@@ -335,8 +335,7 @@ namespace RadioButtonListRegion
         {
           try
           {
-            string temp = reader.ReadElementContentAsString();
-            ListValues.Add(TermsConverter.ToTerms(temp));
+            ListValues.Add(TermsConverter.ToTerms(reader.ReadElementContentAsString()));
           }
           catch
           {
@@ -401,7 +400,7 @@ namespace RadioButtonListRegion
       int rows = int.Parse(terms[terms.Length - 3].Text); // rows
       int columns = int.Parse(terms[terms.Length - 2].Text); // columns
 
-      int oldC =  ListValues.Count;
+      int oldCount =  ListValues.Count;
       // InputColumn is 1-based; a column past the matrix width falls back to the first column
       // instead of failing.
       int start = InputColumn <= columns ? InputColumn - 1 : 0;
@@ -436,13 +435,12 @@ namespace RadioButtonListRegion
         {
           try
           {
-            TNumber output;
             // When significant figures override decimal places, 15 places are requested so the
             // rounding below is not cut short, and trailing zeros are turned off.
             int dp = NumOverrideDP && NumSignificantFigures > 0 ? 15 : NumDecimalPlaces;
             bool trailingZeros = !NumOverrideDP || NumSignificantFigures <= 0 ? NumTrailingZeros : false;
 
-            output = SMath.Math.Numeric.Expression.Calculate(values[i], store);
+            TNumber output = SMath.Math.Numeric.Expression.Calculate(values[i], store);
             if (NumSignificantFigures > 0)
             {
               double d = output.obj.ToDouble();
@@ -451,14 +449,14 @@ namespace RadioButtonListRegion
               if (Math.Abs(d) >= double.Epsilon)
               {
                 // Units are kept aside because rebuilding the number as a fraction drops them.
-                SMath.Math.Symbolic.MItem temp = output.obj.Units;
+                SMath.Math.Symbolic.MItem units = output.obj.Units;
                 // Scales by the power of ten just above the value, rounds the mantissa, then
                 // scales back. Example: d = 1234.5, 2 figures gives fact 10^4, Round(0.12345, 2) =
                 // 0.12, result 1200.
                 double fact = Math.Pow(10, Math.Floor(Math.Log10(Math.Abs(d))) + 1);
                 d = fact * Math.Round(d / fact, NumSignificantFigures);
                 output.obj = new TFraction(d);
-                output.obj.Units = temp;
+                output.obj.Units = units;
               }
             }
 
@@ -479,7 +477,7 @@ namespace RadioButtonListRegion
       store.Optimization = prevOpt;
       // Selection and split are reset only when the row count changes, so re-evaluating the same
       // matrix keeps the user's choice.
-      if (oldC != ListValues.Count)
+      if (oldCount != ListValues.Count)
       {
         SelectedIndex = 1;
         // DefaultSplit 0 puts all entries in one line; otherwise the split is capped at the list
@@ -680,12 +678,12 @@ namespace RadioButtonListRegion
           tlp.ColumnCount = SplitEvery;
           // Horizontal layout fills rows of SplitEvery buttons; vertical fills columns of
           // SplitEvery. Example: 7 entries, split 3 gives 3 columns and 3 rows horizontally.
-          tlp.RowCount = (int)Math.Ceiling((double)ListValues.Count / (double)SplitEvery);
+          tlp.RowCount = (int)Math.Ceiling(ListValues.Count / (double)SplitEvery);
         }
         else
         {
           tlp.RowCount = SplitEvery;
-          tlp.ColumnCount = (int)Math.Ceiling((double)ListValues.Count / (double)SplitEvery);
+          tlp.ColumnCount = (int)Math.Ceiling(ListValues.Count / (double)SplitEvery);
         }
 
         for (int i = 0; i < ListValues.Count; i++)
@@ -711,25 +709,25 @@ namespace RadioButtonListRegion
           }
           else
           {
-            MathRegion r0 = new MathRegion(SessionProfile);
-            r0.Font = new FontInfo(rb.Font.Name, rb.Font.Size, rb.Font.Style);
-            r0.BackColor = Color.Transparent;
-            r0.TextColor = rb.ForeColor;
+            MathRegion mathRegion = new MathRegion(SessionProfile);
+            mathRegion.Font = new FontInfo(rb.Font.Name, rb.Font.Size, rb.Font.Style);
+            mathRegion.BackColor = Color.Transparent;
+            mathRegion.TextColor = rb.ForeColor;
 
             try {
-              r0.Terms = ListValues[i];
-              r0.PrePainter();
+              mathRegion.Terms = ListValues[i];
+              mathRegion.PrePainter();
             }
             catch
             {
-              r0.Terms = new Term[] { new Term("#", TermType.Symbol, 0) };
-              r0.ErrorTerm = 0;
-              r0.PrePainter();
+              mathRegion.Terms = new Term[] { new Term("#", TermType.Symbol, 0) };
+              mathRegion.ErrorTerm = 0;
+              mathRegion.PrePainter();
             }
 
-            rb.Image = r0.DrawToBitmap(Control.DefaultBackColor, false).Unwrap<Bitmap>();
+            rb.Image = mathRegion.DrawToBitmap(Control.DefaultBackColor, false).Unwrap<Bitmap>();
             rb.Height += 4;
-            r0.Dispose();
+            mathRegion.Dispose();
           }
 
           rb.AutoSize = true;
