@@ -9,7 +9,6 @@ using SMath.Math;
 using SMath.Math.Numeric;
 using SMath.Controls;
 using SMath.Drawing;
-using System.Timers;
 
 namespace RadioButtonListRegion
 {
